@@ -8,7 +8,6 @@ using System.Threading;
 using CyreLia.DepthQPlayerController.Model;
 using CyreLia.DepthQPlayerController.Model.Communication;
 using CyreLia.DepthQPlayerController.Model.Gui;
-using CyreLia.DepthQPlayerController.Model.Exceptions;
 using CyreLia.DepthQPlayerController.Model.PlayerState;
 using CyreLia.DepthQPlayerController.Controller;
 using CyreLia.DepthQPlayerController.Controller.Communication;

@@ -11,7 +11,7 @@ namespace CyreLia.DepthQPlayerController
 		public static readonly string ConfigFile;
 		public static readonly string ConfigPath;
 		public static readonly string StartupPath;
-		public static readonly string RalrevioUrl;
+		public static readonly string LightspeedUrl;
 		public static readonly string Version;
         public static readonly IConfigVersion AppVersion;
 
@@ -25,9 +25,10 @@ namespace CyreLia.DepthQPlayerController
 			// The three parent paths are cut off one backslash at a time from the per-user data
 			// path.
 			string appDataPath = System.Windows.Forms.Application.LocalUserAppDataPath;
-			string leftStrip_1 = appDataPath.Substring(0, appDataPath.LastIndexOf('\\'));
-			string leftStrip_2 = leftStrip_1.Substring(0, leftStrip_1.LastIndexOf('\\'));
-			string leftStrip_3 = appDataPath.Substring(0, leftStrip_2.LastIndexOf('\\'));
+			char separator = System.IO.Path.DirectorySeparatorChar;
+			string leftStrip_1 = appDataPath.Substring(0, appDataPath.LastIndexOf(separator));
+			string leftStrip_2 = leftStrip_1.Substring(0, leftStrip_1.LastIndexOf(separator));
+			string leftStrip_3 = appDataPath.Substring(0, leftStrip_2.LastIndexOf(separator));
 
 			// Directory.Delete removes only empty folders. The first folder that can't be deleted
 			// ends the cleanup without an error.
@@ -41,7 +42,7 @@ namespace CyreLia.DepthQPlayerController
 			{
 			}
 
-			string usersAppDataPath = leftStrip_3 + @"\Lightspeed";
+			string usersAppDataPath = leftStrip_3 + separator + "Lightspeed";
 			try
 			{
 				if(!System.IO.Directory.Exists(usersAppDataPath))
@@ -53,8 +54,8 @@ namespace CyreLia.DepthQPlayerController
 
 			// ConfigPath and StartupPath end in a backslash, so the config file name can be
 			// appended directly.
-			ConfigPath = usersAppDataPath + @"\";
-			StartupPath = System.Windows.Forms.Application.StartupPath + @"\";
+			ConfigPath = usersAppDataPath + separator;
+			StartupPath = System.Windows.Forms.Application.StartupPath + separator;
 
 			Version = System.Windows.Forms.Application.ProductVersion.Substring(0, System.Windows.Forms.Application.ProductVersion.Length - 2);
 
@@ -85,7 +86,7 @@ namespace CyreLia.DepthQPlayerController
 				AppVersion = new ConfigVersion(major, release, minor);
 			}
 
-            RalrevioUrl = "http://www.vendor.example/";
+            LightspeedUrl = "http://www.vendor.example/";
 		}
 
 		private AppConfig()

@@ -22,6 +22,7 @@ namespace CyreLia.DepthQPlayerController
             this.communicationControl = communicationControl;
             this.winConfig = winConfig;
             this.connectionConfigS = connectionConfigS;
+            this.IsSingleInstance = true;
         }
 
         protected override void OnCreateSplashScreen()

@@ -53,10 +53,16 @@ namespace CyreLia.DepthQPlayerController
 
 			// Load the config before the window is built, so that MyApp starts with the loaded
 			// values or with the defaults.
-			LoadConfig(config);
+			bool userConfigLoaded = LoadConfig(config);
 
 			// Visual styles must be enabled before the first window is created.
 			InitRendering();
+
+			// Settings saved by an older version are kept unless the user asks for the defaults.
+			if(userConfigLoaded && IsOldCfgVersion(configVersionConfig.ConfigVersion) && WantUserDefaultConfig())
+			{
+				config.RestoreDefault();
+			}
 
             IFileMenuControl fileMenuControl = new FileMenuControl();
             // Give the controller the null invoker.

@@ -31,41 +31,10 @@ namespace CyreLia.DepthQPlayerController.Model.Gui
 		{
 			// Each field falls back to its own default: a missing element or a value that
 			// doesn't parse resets only that field.
-			try
-			{
-				windowConfig.WindowWidth = int.Parse(node["windowWidth"].InnerText);
-			}
-			catch
-			{
-				windowConfig.WindowWidth = DefaultWindowConfig.Instance.WindowWidth;
-			}
-
-			try
-			{
-				windowConfig.WindowHeight = int.Parse(node["windowHeight"].InnerText);
-			}
-			catch
-			{
-				windowConfig.WindowHeight = DefaultWindowConfig.Instance.WindowHeight;
-			}
-
-			try
-			{
-				windowConfig.WindowTop = int.Parse(node["windowTop"].InnerText);
-			}
-			catch
-			{
-				windowConfig.WindowTop = DefaultWindowConfig.Instance.WindowTop;
-			}
-
-			try
-			{
-				windowConfig.WindowLeft = int.Parse(node["windowLeft"].InnerText);
-			}
-			catch
-			{
-				windowConfig.WindowLeft = DefaultWindowConfig.Instance.WindowLeft;
-			}
+			windowConfig.WindowWidth = ParseInt(node, "windowWidth", DefaultWindowConfig.Instance.WindowWidth);
+			windowConfig.WindowHeight = ParseInt(node, "windowHeight", DefaultWindowConfig.Instance.WindowHeight);
+			windowConfig.WindowTop = ParseInt(node, "windowTop", DefaultWindowConfig.Instance.WindowTop);
+			windowConfig.WindowLeft = ParseInt(node, "windowLeft", DefaultWindowConfig.Instance.WindowLeft);
 
 			try
 			{
@@ -93,6 +62,18 @@ namespace CyreLia.DepthQPlayerController.Model.Gui
 		public void RestoreDefault()
 		{
 			windowConfig.RestoreDefault();
+		}
+
+		private int ParseInt(XmlNode node, string tagName, int defaultValue)
+		{
+			try
+			{
+				return int.Parse(node[tagName].InnerText);
+			}
+			catch
+			{
+				return defaultValue;
+			}
 		}
 
 		private void AppendValue(XmlDocument xmlDocument, XmlElement xmlElement, string tagName, string value)

@@ -181,20 +181,25 @@ namespace CyreLia.DepthQPlayerController.Tests
             string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(home);
             Process first = StartProgram(home);
+            Process second = null;
             try
             {
                 Assert.False(first.WaitForExit(4000));
 
-                Process second = StartProgram(home);
+                second = StartProgram(home);
 
                 Assert.True(second.WaitForExit(10000));
                 Assert.False(first.HasExited);
             }
             finally
             {
-                if (!first.HasExited)
+                // A second start that did not end is killed too, so a failure leaves nothing running.
+                foreach (Process started in new[] { first, second })
                 {
-                    first.Kill();
+                    if (started != null && !started.HasExited)
+                    {
+                        started.Kill();
+                    }
                 }
                 Directory.Delete(home, true);
             }

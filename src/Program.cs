@@ -51,12 +51,12 @@ namespace CyreLia.DepthQPlayerController
 
 			IConfigFileStorable config = new ConfigXmlFileStorable(configXmlStorables);
 
+			// Visual styles must be enabled before the first window is created.
+			InitRendering();
+
 			// Load the config before the window is built, so that MyApp starts with the loaded
 			// values or with the defaults.
 			bool userConfigLoaded = LoadConfig(config);
-
-			// Visual styles must be enabled before the first window is created.
-			InitRendering();
 
 			// Settings saved by an older version are kept unless the user asks for the defaults.
 			if(userConfigLoaded && IsOldCfgVersion(configVersionConfig.ConfigVersion) && WantUserDefaultConfig())

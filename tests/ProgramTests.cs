@@ -89,6 +89,25 @@ namespace CyreLia.DepthQPlayerController.Tests
         }
 
         [Fact]
+        public void SaveAndLoad_KeepEachOfTwoConnectionsInItsOwnPlace()
+        {
+            ProgramConfig config = new ProgramConfig();
+            config.Connection.IPAddress = "127.0.0.3";
+            config.Connection.Port = 12003;
+            ConnectionConfig second = new ConnectionConfig();
+            second.IPAddress = "127.0.0.4";
+            second.Port = 12004;
+            config.Connections.Add(second);
+            config.File.Save(file);
+
+            ProgramConfig next = new ProgramConfig();
+            next.Connections.Add(new ConnectionConfig());
+            next.File.Load(file);
+            Assert.Equal(new[] { "127.0.0.3", "127.0.0.4" }, new[] { next.Connections[0].IPAddress, next.Connections[1].IPAddress });
+            Assert.Equal(new[] { 12003, 12004 }, new[] { next.Connections[0].Port, next.Connections[1].Port });
+        }
+
+        [Fact]
         public void Load_KeepsTheReadableFieldsAndDefaultsEachUnreadableOne()
         {
             WriteConfig("1.0.0", "<windowWidth>600</windowWidth><windowTop>x</windowTop><windowLeft>33</windowLeft><windowState>Bogus</windowState>",

@@ -919,6 +919,7 @@ namespace CyreLia.DepthQPlayerController.View
 		{
 			AboutForm af = new AboutForm();
 			af.ShowDialog(this);
+			af.Dispose();
 		}
 
 		private void exitMI_Click(object sender, EventArgs e)

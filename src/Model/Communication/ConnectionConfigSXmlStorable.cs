@@ -30,17 +30,19 @@ namespace CyreLia.DepthQPlayerController.Model.Communication
 
         public void Parse(System.Xml.XmlNode node)
         {
-            int count, i;
+            int count, i, index = 0;
             foreach (XmlNode childNode in node.ChildNodes)
             {
-                // A new wrapper is built for each stored connection and each child element; every
-                // wrapper whose tag matches parses that element.
+                // A new wrapper is built for each stored connection and each child element; the
+                // n-th element whose tag matches is parsed by the wrapper of the n-th connection.
                 for (count = this.connectionConfigS.Count, i = 0; i < count; ++i)
                 {
                     IConfigXmlStorable connectionConfigXmlStorable = new ConnectionConfigXmlStorable(this.connectionConfigS[i]);
-                    if (connectionConfigXmlStorable.RootXmlTagName.CompareTo(childNode.Name) == 0)
+                    if (i == index && connectionConfigXmlStorable.RootXmlTagName.CompareTo(childNode.Name) == 0)
                     {
                         connectionConfigXmlStorable.Parse(childNode);
+                        ++index;
+                        break;
                     }
                 }
             }
@@ -49,13 +51,13 @@ namespace CyreLia.DepthQPlayerController.Model.Communication
         public void Append(XmlDocument xmlDocument, XmlNode appendToNode)
         {
             int count, i;
-            // Each connection gets its own "connectionConfigs" element, so three connections write
-            // three sibling elements.
+            // All connections are written inside one "connectionConfigs" element, in list order,
+            // which is the element Parse reads them from.
+            XmlElement connectionConfigSElement = xmlDocument.CreateElement(this.rootXmlTagName);
+            appendToNode.AppendChild(connectionConfigSElement);
+
             for (count = this.connectionConfigS.Count, i = 0; i < count; ++i)
             {
-                XmlElement connectionConfigSElement = xmlDocument.CreateElement(this.rootXmlTagName);
-                appendToNode.AppendChild(connectionConfigSElement);
-
                 IConfigXmlStorable connectionConfigXmlStorable = new ConnectionConfigXmlStorable(this.connectionConfigS[i]);
                 connectionConfigXmlStorable.Append(xmlDocument, connectionConfigSElement);
             }

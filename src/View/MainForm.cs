@@ -824,14 +824,14 @@ namespace CyreLia.DepthQPlayerController.View
 					}
 					break;
 				case FromPlayerCommand.FullScreenState:
-					// A parameter count other than one leaves i2 at 0, which shows "In Window".
-					// Any nonzero value shows "Full Screen".
-					int i2 = 0;
+					// A parameter count other than one leaves fullScreen at 0, which shows "In
+					// Window". Any nonzero value shows "Full Screen".
+					int fullScreen = 0;
 					try
 					{
 						if (communicationControl.LastCommandParam.Length == 1)
 						{
-							i2 = int.Parse(communicationControl.LastCommandParam[0]);
+							fullScreen = int.Parse(communicationControl.LastCommandParam[0]);
 						}
 					}
 					catch
@@ -839,7 +839,7 @@ namespace CyreLia.DepthQPlayerController.View
 						fullScreenLC.Text = "-";
 						break;
 					}
-					if (i2 == 0)
+					if (fullScreen == 0)
 					{
 						fullScreenLC.Text = "In Window";
 					}
@@ -851,37 +851,37 @@ namespace CyreLia.DepthQPlayerController.View
 				case FromPlayerCommand.Duration:
 					// An unparsable value keeps the previous duration. A parameter count other
 					// than one sets it to 0, which displays "- / -".
-					long l1 = 0;
+					long newDuration = 0;
 					try
 					{
 						if (communicationControl.LastCommandParam.Length == 1)
 						{
-							l1 = long.Parse(communicationControl.LastCommandParam[0]);
+							newDuration = long.Parse(communicationControl.LastCommandParam[0]);
 						}
 					}
 					catch
 					{
 						break;
 					}
-					duration = l1;
+					duration = newDuration;
 					UpdatePositionDuration();
 					break;
 				case FromPlayerCommand.MediaPosition:
 					// An unparsable value keeps the previous position. A parameter count other
 					// than one resets it to 0.
-					long l2 = 0;
+					long newPosition = 0;
 					try
 					{
 						if (communicationControl.LastCommandParam.Length == 1)
 						{
-							l2 = long.Parse(communicationControl.LastCommandParam[0]);
+							newPosition = long.Parse(communicationControl.LastCommandParam[0]);
 						}
 					}
 					catch
 					{
 						break;
 					}
-					mediaPosition = l2;
+					mediaPosition = newPosition;
 					UpdatePositionDuration();
 					break;
 			}

@@ -37,7 +37,7 @@ namespace CyreLia.DepthQPlayerController.Controller.Communication
             this.commandReceivedDelegate = this.CommandReceived;
             // Subscribing empty handlers keeps both events non-null, so raising them without a
             // null check cannot throw.
-            this.ConnectionStateChaged += new EventHandler(CommunicationController_ConnectionStateChaged);
+            this.ConnectionStateChaged += new EventHandler(CommunicationControl_ConnectionStateChaged);
             this.NewCommandReceived += new EventHandler(CommunicationControl_NewCommandReceived);
             this.waitForConnect = false;
             this.lastCommand = FromPlayerCommand.None;
@@ -50,7 +50,7 @@ namespace CyreLia.DepthQPlayerController.Controller.Communication
         {
         }
 
-        private void CommunicationController_ConnectionStateChaged(object sender, EventArgs e)
+        private void CommunicationControl_ConnectionStateChaged(object sender, EventArgs e)
         {
         }
 

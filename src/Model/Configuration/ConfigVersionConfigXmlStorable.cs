@@ -35,8 +35,7 @@ namespace CyreLia.DepthQPlayerController.Model.Configuration
 			// 0.0.0.
 			try
 			{
-                string s = node.InnerText;
-                string[] versions = s.Split('.');
+                string[] versions = node.InnerText.Split('.');
                 configVersionConfig.ConfigVersion = new ConfigVersion(int.Parse(versions[0]), int.Parse(versions[1]), int.Parse(versions[2]));
 			}
 			catch

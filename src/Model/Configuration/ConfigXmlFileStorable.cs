@@ -40,10 +40,9 @@ namespace CyreLia.DepthQPlayerController.Model.Configuration
             {
                 xmlDoc.Load(reader);
             }
-            XmlNodeList nl = xmlDoc.ChildNodes;
             // Assumes the file begins with the declaration followed by the root, as Save writes
             // it; without a declaration, Item(1) would not be the root.
-            XmlNode configurationNode = nl.Item(1);
+            XmlNode configurationNode = xmlDoc.ChildNodes.Item(1);
             foreach (IConfigXmlStorable config in this.configs)
             {
                 config.Parse(configurationNode);
